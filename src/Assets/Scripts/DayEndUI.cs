@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DayEndUI : MonoBehaviour
+{
+    public static void Create(Transform parent)
+    {
+    }
+}

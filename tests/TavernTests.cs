@@ -1,0 +1,123 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class TavernTests
+{
+    static GameManager Manager => Object.FindObjectsOfType<GameManager>()[0];
+    static Vector3 CustomerSpawn => GameObject.Find("CustomerSpawn").transform.position;
+
+    static Customer FirstCustomer()
+    {
+        Tavern.Open();
+        Engine.Frame(1f / 60);
+        return GameManager.CustomerManager.customers[0];
+    }
+
+    [Fact]
+    public void TheTavernOpens()
+    {
+        Tavern.Open();
+        Engine.Frame(1f / 60);
+        Assert.Equal(3, GameManager.Global.beerTypes.Count);
+        Assert.Single(GameManager.Global.customerTypes);
+        Assert.NotNull(GameManager.Global.scoreValues);
+        Assert.NotNull(GameManager.Global.gameSettings);
+        Assert.Equal(2, GameManager.Global.tabels.Count);
+        Assert.Equal(GameObject.Find("PlayerSpawn").transform.position, GameManager.Global.player.transform.position);
+        Assert.True(Manager.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal("Score: 0", Manager.scoreText.text);
+        Assert.Equal("$200", Manager.moneyText.text);
+    }
+
+    [Fact]
+    public void ACustomerComesInTakesASeatAndOrders()
+    {
+        Customer customer = FirstCustomer();
+        Assert.Equal(CustomerSpawn, customer.transform.position);
+        Assert.Equal(GameObject.Find("Customers").transform, customer.transform.parent);
+        Assert.NotEqual(Color.white, customer.GetComponent<MeshRenderer>().material.GetColor("_BaseColor"));
+        Slot slot = GameManager.Global.tabels.SelectMany(t => t.slots).Single(s => s.customer == customer);
+        Assert.Equal(slot.chairPosition, customer.GetComponent<NavMeshAgent>().destination);
+        Tavern.Run(customer.thirstCooldown - 0.1f);
+        Assert.Null(customer.order);
+        Tavern.Run(0.2f);
+        Assert.Contains(customer.order, GameManager.Global.beerTypes);
+        Assert.Equal(customer.order.beerColour, customer.GetComponentsInChildren<MeshRenderer>().Last().material.GetColor("_BaseColor"));
+    }
+
+    [Fact]
+    public void AnUnservedCustomerLeavesAndIsRemoved()
+    {
+        Customer customer = FirstCustomer();
+        customer.waitThreshold = customer.thirstCooldown + 1;
+        Tavern.Run(customer.waitThreshold + 0.1f);
+        Assert.Equal("Did Not Get Served", GameManager.Score.scoreHistory.Single().action);
+        Assert.Equal(GameManager.Global.scoreValues.leftEarly, GameManager.Score.score);
+        Assert.Equal(CustomerSpawn, customer.GetComponent<NavMeshAgent>().destination);
+        Assert.Contains(customer, GameManager.CustomerManager.customers);
+        Tavern.Run(5);
+        Assert.True(customer == null);
+        Assert.Empty(GameManager.CustomerManager.customers);
+    }
+
+    [Fact]
+    public void ANewcomerMillsAroundWhenEverySeatIsTaken()
+    {
+        Tavern.Open();
+        foreach (Slot slot in GameManager.Global.tabels.SelectMany(t => t.slots))
+        {
+            slot.sellable = new GameObject("Cup").AddComponent<Cup>();
+        }
+        Engine.Frame(1f / 60);
+        Customer customer = GameManager.CustomerManager.customers[0];
+        Assert.False(customer.hasSeat);
+        Tavern.Run(1);
+        Assert.NotEqual(CustomerSpawn, customer.GetComponent<NavMeshAgent>().destination);
+    }
+
+    [Fact]
+    public void PullingABarrelTurnsItsTap()
+    {
+        Tavern.Open();
+        Barrel barrel = Object.FindObjectsOfType<Barrel>()[0];
+        barrel.Pull();
+        Tavern.Run(barrel.beerType.pullTime / 2);
+        Assert.Equal(315, barrel.tap.transform.rotation.eulerAngles.y, 0.5);
+        Tavern.Run(barrel.beerType.pullTime / 2);
+        Assert.Equal(270, barrel.tap.transform.rotation.eulerAngles.y, 0.5);
+        Assert.True(barrel.GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void TheCameraZoomsTowardThePlayerWithinItsBounds()
+    {
+        Tavern.Open();
+        Transform camera = Object.FindObjectsOfType<CameraControl>()[0].transform;
+        Vector3 start = GameObject.Find("CameraStart").transform.position, lookPos = GameManager.Global.player.transform.position + Vector3.up * 3;
+        Tavern.Play("x");
+        Assert.InRange(Vector3.Distance(camera.position, lookPos), 6.1f, Vector3.Distance(start, lookPos) - 0.1f);
+        Tavern.Play("x");
+        Assert.Equal(6, Vector3.Distance(camera.position, lookPos), 0.01);
+        Tavern.Play("z");
+        Tavern.Play("z");
+        Assert.Equal(start, camera.position);
+    }
+
+    [Fact]
+    public void EveryChangeOfScoreAndMoneyIsKept()
+    {
+        ScoreManager score = new ScoreManager();
+        score.AffectScore(30, "Sold Ale");
+        score.AffectMoney(-100, "Rent");
+        Assert.Equal(30, score.score);
+        Assert.Equal(100, score.money);
+        Assert.Equal("Sold Ale", Assert.Single(score.scoreHistory).action);
+        Assert.Equal("Sold Ale", Assert.Single(score.totalScoreHistory).action);
+        Assert.Equal(-100, Assert.Single(score.moneyHistory).value);
+        Assert.Equal(-100, Assert.Single(score.totalMoneyHistory).value);
+    }
+}
