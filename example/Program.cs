@@ -85,6 +85,11 @@ public static class Tavern
             prefab.AddComponent<MeshRenderer>();
             Resources.Register("Prefabs/" + bubble, prefab);
         }
+        GameObject cup = Make("Cup", Vector3.zero, null);
+        cup.AddComponent<MeshRenderer>();
+        cup.AddComponent<Cup>();
+        Make("Beer", Vector3.up * 0.1f, cup.transform).AddComponent<MeshRenderer>();
+        Resources.Register("Prefabs/Cup", cup);
 
         Engine.Load();
     }
@@ -128,6 +133,10 @@ public static class Tavern
     {
         GameManager manager = Object.FindObjectsOfType<GameManager>()[0];
         string screen = manager.scoreText.text + "  " + manager.moneyText.text + "\nPlayer at " + manager.player.transform.position;
+        foreach (Hand hand in manager.player.GetComponent<Player>().hands)
+        {
+            screen += hand.full ? " [" + ((Cup)hand.sellable).beerType.beerName + "]" : " [ ]";
+        }
         foreach (Customer customer in GameManager.CustomerManager.customers)
         {
             screen += "\n" + customer.name + " at " + customer.transform.position + (customer.order == null ? "" : " asks for " + customer.order.beerName);

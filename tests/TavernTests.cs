@@ -17,6 +17,24 @@ public class TavernTests
         return GameManager.CustomerManager.customers[0];
     }
 
+    static Customer OrderingCustomer()
+    {
+        Customer customer = FirstCustomer();
+        Tavern.Run(customer.thirstCooldown + 0.1f);
+        return customer;
+    }
+
+    static Slot Serve(Customer customer, BeerType beer)
+    {
+        Transform player = GameManager.Global.player.transform;
+        player.position = Object.FindObjectsOfType<Barrel>().First(b => b.beerType == beer).transform.position + Vector3.right;
+        Tavern.Run(beer.pullTime + 0.1f);
+        Table table = GameManager.Global.tabels.First(t => t.slots.Any(s => s.customer == customer));
+        player.position = table.transform.position + Vector3.left;
+        Engine.Frame(1f / 60);
+        return table.slots.First(s => s.customer == customer);
+    }
+
     [Fact]
     public void TheTavernOpens()
     {
@@ -119,5 +137,72 @@ public class TavernTests
         Assert.Equal("Sold Ale", Assert.Single(score.totalScoreHistory).action);
         Assert.Equal(-100, Assert.Single(score.moneyHistory).value);
         Assert.Equal(-100, Assert.Single(score.totalMoneyHistory).value);
+    }
+
+    [Fact]
+    public void KeysMoveThePlayerOneStep()
+    {
+        Tavern.Open();
+        Transform player = GameManager.Global.player.transform;
+        KeyCode[] keys = { KeyCode.W, KeyCode.UpArrow, KeyCode.S, KeyCode.DownArrow, KeyCode.A, KeyCode.LeftArrow, KeyCode.D, KeyCode.RightArrow };
+        Vector3[] steps = { Vector3.forward, Vector3.forward, Vector3.back, Vector3.back, Vector3.left, Vector3.left, Vector3.right, Vector3.right };
+        for (int i = 0; i < keys.Length; i++)
+        {
+            Vector3 before = player.position;
+            Input.keysDown.Add(keys[i]);
+            Engine.Frame(1f / 60);
+            Assert.Equal(before + steps[i], player.position);
+        }
+        Assert.True(player.GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void WalkingUpToABarrelPoursItsBeerIntoEachHand()
+    {
+        Tavern.Open();
+        Barrel barrel = GameObject.Find("LagerBarrel").GetComponent<Barrel>();
+        Tavern.Play("aa");
+        Assert.Equal(200 - barrel.beerType.pullCost, GameManager.Score.money);
+        Assert.True(barrel.tap.transform.rotation != Quaternion.identity);
+        Tavern.Run(2 * barrel.beerType.pullTime);
+        Assert.Equal(200 - 2 * barrel.beerType.pullCost, GameManager.Score.money);
+        Tavern.Run(barrel.beerType.pullTime);
+        Assert.True(barrel.tap.transform.rotation == Quaternion.identity);
+        Player player = GameManager.Global.player.GetComponent<Player>();
+        foreach (Hand hand in player.hands)
+        {
+            Cup cup = (Cup)hand.sellable;
+            Assert.Equal(barrel.beerType, cup.beerType);
+            Assert.Equal(barrel.beerType.beerColour, cup.GetComponentsInChildren<MeshRenderer>()[1].material.GetColor("_BaseColor"));
+            Assert.Equal(player.transform.position + hand.position, cup.transform.position);
+        }
+    }
+
+    [Fact]
+    public void AServedCustomerDrinksAndLeavesSatisfied()
+    {
+        Customer customer = OrderingCustomer();
+        customer.drinkNumber = 1;
+        BeerType beer = customer.order;
+        Slot slot = Serve(customer, beer);
+        Assert.Equal(beer.customerCost, GameManager.Score.moneyHistory.Last().value);
+        Assert.Equal(GameManager.Global.scoreValues.sellBeer, GameManager.Score.scoreHistory.Single().value);
+        Assert.Equal(beer, ((Cup)slot.sellable).beerType);
+        Tavern.Run(customer.drinkspeed + 0.1f);
+        Assert.True(slot.sellable == null);
+        Assert.Equal(1, customer.drinksHad);
+        Assert.Equal("Left Satisfied", GameManager.Score.scoreHistory.Last().action);
+        Assert.Equal(GameManager.Global.scoreValues.leftSatisfied + 1, GameManager.Score.scoreHistory.Last().value);
+    }
+
+    [Fact]
+    public void AWrongBeerAtTheThresholdSendsTheCustomerAway()
+    {
+        Customer customer = OrderingCustomer();
+        customer.wrongDrinkThreshold = 1;
+        Serve(customer, GameManager.Global.beerTypes.First(b => b != customer.order));
+        Assert.Equal(1, customer.wrongDrinkNumber);
+        Assert.Equal(GameManager.Global.scoreValues.wrongBeer, GameManager.Score.scoreHistory[0].value);
+        Assert.Equal("Wrong Drink Severd Too Much", GameManager.Score.scoreHistory[1].action);
     }
 }

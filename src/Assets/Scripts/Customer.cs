@@ -191,6 +191,7 @@ public class Customer : MonoBehaviour
         {
             Destroy(tableSlot.sellable.gameObject);
             tableSlot.sellable = null;
+            drinksHad++;
 
             drinkingTimer = 0 ;
             drinking = false;
@@ -220,6 +221,13 @@ public class Customer : MonoBehaviour
 
     public void ReciveBeer(BeerType beer)
     {
+        if (beer == order)
+            GameManager.Score.AffectScore(GameManager.Global.scoreValues.sellBeer, "Sold " + beer.beerName);
+        else
+        {
+            GameManager.Score.AffectScore(GameManager.Global.scoreValues.wrongBeer, "Wrong Beer " + beer.beerName);
+            wrongDrinkNumber++;
+        }
         hasDrink = true;
         thirstTimer = 0;
 
