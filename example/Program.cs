@@ -115,6 +115,11 @@ public static class Tavern
                 Input.axes["Vertical2"] = key == 'z' ? 1 : -1;
             if (keys.ContainsKey(key))
                 Input.keysDown.Add(keys[key]);
+            foreach (DayEndUI panel in Object.FindObjectsOfType<DayEndUI>())
+            {
+                if (key == 'n')
+                    panel.button.onClick.Invoke();
+            }
             Engine.Frame(1f / 60);
         }
         Run(1);
@@ -140,6 +145,10 @@ public static class Tavern
         foreach (Customer customer in GameManager.CustomerManager.customers)
         {
             screen += "\n" + customer.name + " at " + customer.transform.position + (customer.order == null ? "" : " asks for " + customer.order.beerName);
+        }
+        foreach (DayEndUI panel in Object.FindObjectsOfType<DayEndUI>())
+        {
+            screen += "\n" + panel.text.text;
         }
         return screen + "\nCamera at " + Object.FindObjectsOfType<CameraControl>()[0].transform.position;
     }

@@ -205,4 +205,26 @@ public class TavernTests
         Assert.Equal(GameManager.Global.scoreValues.wrongBeer, GameManager.Score.scoreHistory[0].value);
         Assert.Equal("Wrong Drink Severd Too Much", GameManager.Score.scoreHistory[1].action);
     }
+
+    [Fact]
+    public void TheDayEndsWithRentAndItsPanelStartsTheNextDay()
+    {
+        Tavern.Open();
+        Tavern.Run(GameManager.Global.gameSettings.dayLength + 0.1f);
+        Customer customer = GameManager.CustomerManager.customers[0];
+        Assert.Equal(1, GameManager.Score.dayCounter);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(100, GameManager.Score.money);
+        Assert.Contains("$-100 Rent", Object.FindObjectsOfType<DayEndUI>().Single().text.text);
+        Tavern.Play("wn");
+        Assert.Empty(GameManager.Score.scoreHistory);
+        Assert.Empty(GameManager.Score.moneyHistory);
+        Assert.Empty(GameManager.CustomerManager.customers);
+        Assert.True(customer == null);
+        Assert.Empty(Object.FindObjectsOfType<DayEndUI>());
+        Assert.Equal(GameObject.Find("PlayerSpawn").transform.position, GameManager.Global.player.transform.position);
+        Assert.Equal(1, Time.timeScale);
+        Tavern.Run(30);
+        Assert.NotEmpty(GameManager.CustomerManager.customers);
+    }
 }
