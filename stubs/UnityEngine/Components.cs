@@ -83,9 +83,9 @@ namespace UnityEngine.AI
 
         void Update()
         {
-            Vector3 way = target - transform.position;
             if (!hasPath)
                 return;
+            Vector3 way = target - transform.position;
             if (way.magnitude <= speed * Time.deltaTime)
             {
                 transform.position = target;
