@@ -83,7 +83,7 @@ public class TavernTests
     }
 
     [Fact]
-    public void ANewcomerMillsAroundWhenEverySeatIsTaken()
+    public void ANewcomerLeavesWhenEverySeatIsTaken()
     {
         Tavern.Open();
         foreach (Slot slot in GameManager.Global.tabels.SelectMany(t => t.slots))
@@ -93,8 +93,10 @@ public class TavernTests
         Engine.Frame(1f / 60);
         Customer customer = GameManager.CustomerManager.customers[0];
         Assert.False(customer.hasSeat);
+        Assert.Equal(CustomerSpawn, customer.GetComponent<NavMeshAgent>().destination);
         Tavern.Run(1);
-        Assert.NotEqual(CustomerSpawn, customer.GetComponent<NavMeshAgent>().destination);
+        Assert.True(customer == null);
+        Assert.Empty(GameManager.CustomerManager.customers);
     }
 
     [Fact]

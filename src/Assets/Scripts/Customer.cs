@@ -85,6 +85,7 @@ public class Customer : MonoBehaviour
         else
         {
             agent.destination = GameObject.Find("CustomerSpawn").transform.position;
+            kill = true;
         }
 
         drinkspeed = Random.Range(customerType.drinkspeedRange.x, customerType.drinkspeedRange.y);
