@@ -202,8 +202,9 @@ public class TavernTests
     {
         Customer customer = OrderingCustomer();
         customer.wrongDrinkThreshold = 1;
-        Serve(customer, GameManager.Global.beerTypes.First(b => b != customer.order));
+        Slot slot = Serve(customer, GameManager.Global.beerTypes.First(b => b != customer.order));
         Assert.Equal(1, customer.wrongDrinkNumber);
+        Assert.True(slot.sellable == null);
         Assert.Equal(GameManager.Global.scoreValues.wrongBeer, GameManager.Score.scoreHistory[0].value);
         Assert.Equal("Wrong Drink Severd Too Much", GameManager.Score.scoreHistory[1].action);
     }
@@ -211,18 +212,20 @@ public class TavernTests
     [Fact]
     public void TheDayEndsWithRentAndItsPanelStartsTheNextDay()
     {
-        Tavern.Open();
-        Tavern.Run(GameManager.Global.gameSettings.dayLength + 0.1f);
-        Customer customer = GameManager.CustomerManager.customers[0];
+        Customer customer = OrderingCustomer();
+        customer.drinkspeed = GameManager.Global.gameSettings.dayLength;
+        Slot slot = Serve(customer, customer.order);
+        Tavern.Run(GameManager.Global.gameSettings.dayLength);
         Assert.Equal(1, GameManager.Score.dayCounter);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(100, GameManager.Score.money);
+        Assert.Equal(200 + GameManager.Score.moneyHistory.Sum(m => m.value), GameManager.Score.money);
         Assert.Contains("$-100 Rent", Object.FindObjectsOfType<DayEndUI>().Single().text.text);
         Tavern.Play("wn");
         Assert.Empty(GameManager.Score.scoreHistory);
         Assert.Empty(GameManager.Score.moneyHistory);
         Assert.Empty(GameManager.CustomerManager.customers);
         Assert.True(customer == null);
+        Assert.True(slot.sellable == null);
         Assert.Empty(Object.FindObjectsOfType<DayEndUI>());
         Assert.Equal(GameObject.Find("PlayerSpawn").transform.position, GameManager.Global.player.transform.position);
         Assert.Equal(1, Time.timeScale);

@@ -239,6 +239,11 @@ public class Customer : MonoBehaviour
 
     public void LeaveBar()
     {
+        if (hasDrink)
+        {
+            Destroy(tableSlot.sellable.gameObject);
+            tableSlot.sellable = null;
+        }
         Destroy(orderObject);
         orderObject = null;
         order = null;

@@ -97,6 +97,7 @@ public class GameManager : MonoBehaviour
         score.scoreHistory.Clear();
         foreach(Customer customer in customerManager.customers)
         {
+            customer.LeaveBar();
             Destroy(customer.gameObject);
         }
         customerManager.customers.Clear();
