@@ -207,6 +207,7 @@ public class TavernTests
         Assert.True(slot.sellable == null);
         Assert.Equal(GameManager.Global.scoreValues.wrongBeer, GameManager.Score.scoreHistory[0].value);
         Assert.Equal("Wrong Drink Severd Too Much", GameManager.Score.scoreHistory[1].action);
+        Manager.RestartScene();
     }
 
     [Fact]

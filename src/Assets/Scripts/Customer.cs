@@ -243,6 +243,7 @@ public class Customer : MonoBehaviour
         {
             Destroy(tableSlot.sellable.gameObject);
             tableSlot.sellable = null;
+            hasDrink = false;
         }
         Destroy(orderObject);
         orderObject = null;
