@@ -96,17 +96,3 @@ namespace UnityEngine.AI
         }
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    public class SceneManager
-    {
-    }
-}
-
-namespace TMPro
-{
-    public class TextMeshProUGUI
-    {
-    }
-}
