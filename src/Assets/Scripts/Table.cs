@@ -13,8 +13,7 @@ public class Table : MonoBehaviour
         slots.Clear();
         for (int i = 0; i < chairs.Count; i++)
         {
-            Slot temp = new Slot(chairs[i].transform.position, tableSpots[i].transform.position);
-            slots.Add(temp);
+            slots.Add(new Slot(chairs[i].transform.position, tableSpots[i].transform.position));
         }
     }
     // Start is called before the first frame update
