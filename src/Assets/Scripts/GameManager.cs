@@ -74,9 +74,9 @@ public class GameManager : MonoBehaviour
         dayTracker += Time.deltaTime;
         if (dayTracker >= Global.gameSettings.dayLength)
         {
-            foreach(Customer agent in customerManager.customers)
+            foreach(Customer customer in customerManager.customers)
             {
-                agent.GetComponent<AudioSource>().Stop();
+                customer.GetComponent<AudioSource>().Stop();
             }
             player.GetComponent<AudioSource>().Stop();
             Time.timeScale = 0;
